@@ -20,13 +20,14 @@ public class Level
 	public bool ended;
 
 	/// <summary>
-	/// Starts a new game as the menu would: progress reset, then the chosen bus and mode.
+	/// Starts a new game as the menu would: progress reset, the chosen bus and mode, the level loaded.
 	/// </summary>
 	public static Level NewGame(int busNo, bool free)
 	{
 		GameConstants.ResetAll();
 		GameConstants.SetBus(busNo);
 		PlayerPrefs.SetInt("FreeMode", free ? 1 : 0);
+		Application.LoadLevel("GamePlay");
 		Level level = new Level();
 		level.Build();
 		return level;
@@ -81,7 +82,7 @@ public class Level
 		With(new GameObject("Ads"), typeof(AdInitializer));
 		With(new GameObject("Chartboost"), typeof(Chartboost));
 		RenderSettings.ambientLight = new Color(0.7f, 0.7f, 0.7f, 1f);
-		stops = new List<Collider> { Stop(100f, true, 30f), Stop(200f, false, 30f), Stop(300f, true, 30f) };
+		stops = new List<Collider> { Stop(100f, true, 40f), Stop(200f, false, 35f), Stop(300f, true, 30f) };
 		Wait(Step);
 	}
 
