@@ -58,11 +58,11 @@ namespace UnityEngine
 			return component;
 		}
 
-		/// <summary>Calls the method of that name, without arguments, on every component that has one.</summary>
+		/// <summary>Calls the method of that name, without arguments, on every MonoBehaviour that has one.</summary>
 		public void SendMessage(string methodName)
 		{
 			bool received = false;
-			foreach (Component component in components.ToArray())
+			foreach (MonoBehaviour component in components.OfType<MonoBehaviour>().ToArray())
 			{
 				received |= Engine.Call(component, methodName);
 			}
