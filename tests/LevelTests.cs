@@ -143,7 +143,7 @@ public class LevelTests
 		Assert.Contains("Chartboost interstitial shown", Output(() => Run(level, ServeStop)));
 		Assert.Equal("250", bus.xpText.text);
 		Assert.True(Level.Up(bus.LevelCompletedBg) && Level.Up(bus.CRestartButton) && Level.Up(bus.CHomeButton));
-		Assert.False(Level.Up(bus.xpText.gameObject) || Level.Up(bus.dashboard));
+		Assert.True(bus.xpText.animation.IsPlaying("ScaleDownAnim") && bus.dashboard.GetComponent<Animation>().IsPlaying("ScaleDownAnim"));
 	}
 
 	[Fact]
@@ -164,7 +164,7 @@ public class LevelTests
 		Level level = Level.NewGame(0, false);
 		GamePlay bus = level.bus;
 		Assert.Contains("Chartboost interstitial shown", Output(() => level.Act("Paused")));
-		Assert.True(Level.Up(bus.pauseBg) && !Level.Up(bus.xpText.gameObject) && !bus.left.activeSelf);
+		Assert.True(Level.Up(bus.pauseBg) && bus.xpText.animation.IsPlaying("ScaleDownAnim") && !bus.left.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 		Run(level, "wait 1.1");
 		Assert.Equal(0f, Time.timeScale);
