@@ -75,7 +75,7 @@ public class Level
 		}
 		Child(bus.arrowModeButton, "Selected", new Vector3());
 		Child(bus.steeringModeButton, "Selected", new Vector3());
-		bus.busStopCamera = (Camera)With(new GameObject("BusStopCamera"), typeof(Camera)).GetComponent(typeof(Camera));
+		bus.busStopCamera = (Camera)new GameObject("BusStopCamera").AddComponent(typeof(Camera));
 		bus.ButtonAudioClip = new AudioClip { name = "Button" };
 		bus.HornAudioClip = new AudioClip { name = "Horn" };
 		bus.BusStopAudioClip = new AudioClip { name = "BusStop" };
