@@ -100,7 +100,9 @@ namespace UnityEngine
 		internal bool started;
 
 		/// <summary>Calls the method after that many seconds of scaled time.</summary>
-		public void Invoke(string methodName, float time) => Engine.Later(time, () => { if (this) Engine.Call(this, methodName); });
+		public void Invoke(string methodName, float time) => Engine.Later(time, () => { if (this) Engine.Call(this, methodName); }, (this, methodName));
+
+		public void CancelInvoke(string methodName) => Engine.Cancel((this, methodName));
 	}
 
 	/// <summary>Positions are world positions; moving a parent leaves its children where they are.</summary>
@@ -309,9 +311,11 @@ namespace UnityEngine
 	/// <summary>What Unity does each frame for the objects in the scene, which the host program drives.</summary>
 	public static class Engine
 	{
-		private static readonly List<(float at, Action act)> due = new List<(float at, Action act)>();
+		private static readonly List<(float at, Action act, object key)> due = new List<(float at, Action act, object key)>();
 
-		internal static void Later(float delay, Action act) => due.Add((Time.time + delay, act));
+		internal static void Later(float delay, Action act, object key = null) => due.Add((Time.time + delay, act, key));
+
+		internal static void Cancel(object key) => due.RemoveAll(d => key.Equals(d.key));
 
 		/// <summary>One frame of that many real seconds: Start once, Update, due Invokes and Destroys, rigidbody motion.</summary>
 		public static void Frame(float seconds)
@@ -327,7 +331,7 @@ namespace UnityEngine
 			{
 				Call(behaviour, "Update");
 			}
-			foreach ((float at, Action act) later in due.FindAll(d => d.at <= Time.time))
+			foreach ((float at, Action act, object key) later in due.FindAll(d => d.at <= Time.time))
 			{
 				due.Remove(later);
 				later.act();

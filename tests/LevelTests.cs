@@ -171,6 +171,8 @@ public class LevelTests
 		Run(level, "Resume");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(!Level.Up(bus.pauseBg) && Level.Up(bus.xpText.gameObject) && bus.left.activeSelf && bus.right.activeSelf);
+		Run(level, "Paused,wait 0.5,Resume,wait 1");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

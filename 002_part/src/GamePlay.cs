@@ -748,6 +748,7 @@ public class GamePlay : MonoBehaviour
 	{
 		ButtonAudioSource.Play();
 		Time.timeScale = 1f;
+		CancelInvoke("PauseEverything");
 		((Animation)pauseBg.GetComponent(typeof(Animation))).animation.Play("ScaleDownAnim");
 		((Animation)resumeButton.GetComponent(typeof(Animation))).animation.Play("ScaleDownAnim");
 		((Animation)restartButton.GetComponent(typeof(Animation))).animation.Play("ScaleDownAnim");
