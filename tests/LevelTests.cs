@@ -153,6 +153,8 @@ public class LevelTests
 		Assert.Equal("75", level.bus.xpText.text);
 		Assert.Equal("Crash\n+25 XP", level.bus.xpTextMessage.text);
 		Assert.True(Level.Up(level.bus.xpTextMessage.gameObject));
+		Run(level, "wait 2.1");
+		Assert.Equal(3, level.bus.busStopCount);
 		GameConstants.SetXp(25);
 		Run(level, "DeductingXP,DeductingXP");
 		Assert.Equal(0, GameConstants.GetXp());

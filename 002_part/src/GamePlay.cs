@@ -515,7 +515,7 @@ public class GamePlay : MonoBehaviour
 
 	/// <summary>
 	/// XP is lowered only when it stays at zero or above. With XP at 20 nothing changes, and
-	/// AddingXPEnd is not scheduled.
+	/// DeductingXPEnd is not scheduled.
 	/// </summary>
 	public virtual void DeductingXP()
 	{
@@ -525,8 +525,13 @@ public class GamePlay : MonoBehaviour
 			xpText.text = GameConstants.GetXp().ToString();
 			xpTextMessage.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Crash\n+", 25), " XP");
 			((Animation)xpTextMessage.GetComponent(typeof(Animation))).animation.Play("ScaleUpAnim");
-			Invoke("AddingXPEnd", 2f);
+			Invoke("DeductingXPEnd", 2f);
 		}
+	}
+
+	public virtual void DeductingXPEnd()
+	{
+		((Animation)xpTextMessage.GetComponent(typeof(Animation))).animation.Play("ScaleDownAnim");
 	}
 
 	/// <summary>
@@ -547,7 +552,7 @@ public class GamePlay : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each scheduled call from AddingXP or DeductingXP lowers busStopCount by one. The level ends
+	/// Each scheduled call from AddingXP lowers busStopCount by one. The level ends
 	/// once it reaches zero or below.
 	/// </summary>
 	public virtual void AddingXPEnd()
