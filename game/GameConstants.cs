@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class GameConstants : object
@@ -71,7 +70,7 @@ public class GameConstants : object
     
     public static int GetRoute()
     {
-        UnityEngine.Debug.Log(RuntimeServices.op_Addition("Rout is ", PlayerPrefs.GetInt("selectedRoute")));
+        UnityEngine.Debug.Log("Rout is " + PlayerPrefs.GetInt("selectedRoute"));
         return PlayerPrefs.GetInt("selectedRoute");
     }
     

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UI = UnityEngine.UI;
 
 [Serializable]
@@ -153,7 +152,7 @@ public class GamePlay : MonoBehaviour
 		// The number of stops comes from the "BusStopNo" tag. It sets how many AddingXPEnd calls
 		// end the level.
 		busStopCount = GameObject.FindGameObjectsWithTag("BusStopNo").Length;
-		Debug.Log(RuntimeServices.op_Addition("busStopCount ", busStopCount));
+		Debug.Log("busStopCount " + busStopCount);
 		isArrowModeSelected = true;
 		// In free mode the objects tagged "BusStop" are hidden. This happens after the stop count
 		// has already been taken.
@@ -171,98 +170,98 @@ public class GamePlay : MonoBehaviour
 			{
 				// GameObject.Find only returns active objects, so each object is looked up and
 				// stored before it is deactivated.
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera1")))
+				if (GameObject.Find("Bus" + i + "Camera1"))
 				{
-					Camera1 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera1"));
+					Camera1 = GameObject.Find("Bus" + i + "Camera1");
 					Camera1.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera2")))
+				if (GameObject.Find("Bus" + i + "Camera2"))
 				{
-					Camera2 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera2"));
+					Camera2 = GameObject.Find("Bus" + i + "Camera2");
 					Camera2.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "1")))
+				if (GameObject.Find("front" + i + "1"))
 				{
-					frontLight1 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "1"));
+					frontLight1 = GameObject.Find("front" + i + "1");
 					frontLight1.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "2")))
+				if (GameObject.Find("front" + i + "2"))
 				{
-					frontLight2 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "2"));
+					frontLight2 = GameObject.Find("front" + i + "2");
 					frontLight2.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "1")))
+				if (GameObject.Find("red" + i + "1"))
 				{
-					redL1 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "1"));
+					redL1 = GameObject.Find("red" + i + "1");
 					redL1.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "2")))
+				if (GameObject.Find("red" + i + "2"))
 				{
-					redL2 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "2"));
+					redL2 = GameObject.Find("red" + i + "2");
 					redL2.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "3")))
+				if (GameObject.Find("red" + i + "3"))
 				{
-					redL3 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "3"));
+					redL3 = GameObject.Find("red" + i + "3");
 					redL3.SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "4")))
+				if (GameObject.Find("red" + i + "4"))
 				{
-					redL4 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "4"));
+					redL4 = GameObject.Find("red" + i + "4");
 					redL4.SetActive(false);
 				}
 				// The selected bus's white lights are stored but left active. Update only changes
 				// their intensity.
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "1")))
+				if (GameObject.Find("white" + i + "1"))
 				{
-					whiteL1 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "1"));
+					whiteL1 = GameObject.Find("white" + i + "1");
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "2")))
+				if (GameObject.Find("white" + i + "2"))
 				{
-					whiteL2 = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "2"));
+					whiteL2 = GameObject.Find("white" + i + "2");
 				}
 			}
 			else
 			{
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera1")))
+				if (GameObject.Find("Bus" + i + "Camera1"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera1")).SetActive(false);
+					GameObject.Find("Bus" + i + "Camera1").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera2")))
+				if (GameObject.Find("Bus" + i + "Camera2"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Bus", i), "Camera2")).SetActive(false);
+					GameObject.Find("Bus" + i + "Camera2").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "1")))
+				if (GameObject.Find("front" + i + "1"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "1")).SetActive(false);
+					GameObject.Find("front" + i + "1").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "2")))
+				if (GameObject.Find("front" + i + "2"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("front", i), "2")).SetActive(false);
+					GameObject.Find("front" + i + "2").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "1")))
+				if (GameObject.Find("red" + i + "1"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "1")).SetActive(false);
+					GameObject.Find("red" + i + "1").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "2")))
+				if (GameObject.Find("red" + i + "2"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "2")).SetActive(false);
+					GameObject.Find("red" + i + "2").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "3")))
+				if (GameObject.Find("red" + i + "3"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "3")).SetActive(false);
+					GameObject.Find("red" + i + "3").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "4")))
+				if (GameObject.Find("red" + i + "4"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("red", i), "4")).SetActive(false);
+					GameObject.Find("red" + i + "4").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "1")))
+				if (GameObject.Find("white" + i + "1"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "1")).SetActive(false);
+					GameObject.Find("white" + i + "1").SetActive(false);
 				}
-				if ((bool)GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "2")))
+				if (GameObject.Find("white" + i + "2"))
 				{
-					GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("white", i), "2")).SetActive(false);
+					GameObject.Find("white" + i + "2").SetActive(false);
 				}
 			}
 		}
@@ -321,7 +320,7 @@ public class GamePlay : MonoBehaviour
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 		CrashCount++;
-		Debug.Log(RuntimeServices.op_Addition("CrashCount . . . ", CrashCount));
+		Debug.Log("CrashCount . . . " + CrashCount);
 		if (CrashCount % 25 == 0)
 		{
 			CrashCountNo++;
@@ -375,11 +374,11 @@ public class GamePlay : MonoBehaviour
 			redL3.SetActive(false);
 			redL4.GetComponent<Light>().intensity = 1f;
 			redL4.SetActive(false);
-			if ((bool)whiteL1)
+			if (whiteL1)
 			{
 				whiteL1.GetComponent<Light>().intensity = 0.5f;
 			}
-			if ((bool)whiteL2)
+			if (whiteL2)
 			{
 				whiteL2.GetComponent<Light>().intensity = 0.5f;
 			}
@@ -396,11 +395,11 @@ public class GamePlay : MonoBehaviour
 			redL3.GetComponent<Light>().intensity = 2f;
 			redL4.SetActive(true);
 			redL4.GetComponent<Light>().intensity = 2f;
-			if ((bool)whiteL1)
+			if (whiteL1)
 			{
 				whiteL1.GetComponent<Light>().intensity = 1f;
 			}
-			if ((bool)whiteL2)
+			if (whiteL2)
 			{
 				whiteL2.GetComponent<Light>().intensity = 1f;
 			}
@@ -426,7 +425,7 @@ public class GamePlay : MonoBehaviour
 	{
 		for (int i = 0; i < peopleArr.Length; i++)
 		{
-			if ((bool)peopleArr[i])
+			if (peopleArr[i])
 			{
 				MoveToBus moveToBus = (MoveToBus)peopleArr[i].GetComponent(typeof(MoveToBus));
 				moveToBus.isBusReachedAtPoint = true;
@@ -438,7 +437,7 @@ public class GamePlay : MonoBehaviour
 	{
 		for (int i = 0; i < peopleArr.Length; i++)
 		{
-			if ((bool)peopleArr[i])
+			if (peopleArr[i])
 			{
 				MoveToBus moveToBus = (MoveToBus)peopleArr[i].GetComponent(typeof(MoveToBus));
 				moveToBus.isBusStopAtPoint = true;
@@ -471,7 +470,7 @@ public class GamePlay : MonoBehaviour
 			// The countdown is held while the bus waits at the stop. BusStartAgain restarts it
 			// with the new stop's time.
 			gameTimerController.isPausedTimer = true;
-			Debug.Log(RuntimeServices.op_Addition("timeForNextStation ", timeForNextStation));
+			Debug.Log("timeForNextStation " + timeForNextStation);
 			BusStopAudioSource.Play();
 			// The arrival steps run 2 seconds later. Meanwhile Update keeps forcing the vertical
 			// input to zero.
@@ -523,7 +522,7 @@ public class GamePlay : MonoBehaviour
 		{
 			GameConstants.SetXp(GameConstants.GetXp() - 25);
 			xpText.text = GameConstants.GetXp().ToString();
-			xpTextMessage.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Crash\n+", 25), " XP");
+			xpTextMessage.text = "Crash\n+" + 25 + " XP";
 			((Animation)xpTextMessage.GetComponent(typeof(Animation))).animation.Play("ScaleUpAnim");
 			Invoke("DeductingXPEnd", 2f);
 		}
@@ -542,10 +541,10 @@ public class GamePlay : MonoBehaviour
 	{
 		GameConstants.SetXp(GameConstants.GetXp() + 50);
 		xpText.text = GameConstants.GetXp().ToString();
-		xpTextMessage.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Late Deduction\n+", 25), " XP");
+		xpTextMessage.text = "Late Deduction\n+" + 25 + " XP";
 		if (gameTimerController.displaySeconds > 0)
 		{
-			xpTextMessage.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Within Time\n+", 50), " XP");
+			xpTextMessage.text = "Within Time\n+" + 50 + " XP";
 		}
 		((Animation)xpTextMessage.GetComponent(typeof(Animation))).animation.Play("ScaleUpAnim");
 		Invoke("AddingXPEnd", 2f);
