@@ -26,7 +26,7 @@ public class AdInitializer : MonoBehaviour
 			{
                 // Set before the SDK calls, so a throw still counts as done and is never retried.
                 initialized = true;
-                Screen.sleepTimeout = -1;//SleepTimeout.NeverSleep;
+                Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				Advertisement.Initialize(UNITY_ADS);
 				FlurryAgent.Instance.onStartSession(FLURRY_API);
 			}

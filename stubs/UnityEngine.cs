@@ -308,6 +308,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>What Unity does each frame for the objects in the scene, which the host program drives.</summary>
 	public static class Engine
 	{

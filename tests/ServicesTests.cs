@@ -40,7 +40,7 @@ public class ServicesTests
 		new GameObject("Ads").AddComponent(typeof(AdInitializer));
 		string output = LevelTests.Output(() => Engine.Frame(Level.Step));
 		Assert.Single(output.Split('\n'), line => line.StartsWith("Flurry session started with key YOUR_FLURRY_API_KEY"));
-		Assert.Equal(-1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.True(Advertisement.isReady());
 	}
 
