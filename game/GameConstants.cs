@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class GameConstants : object
+public class GameConstants
 {
     [NonSerialized]
     public static int CBusNo;
@@ -70,7 +70,7 @@ public class GameConstants : object
     
     public static int GetRoute()
     {
-        UnityEngine.Debug.Log("Rout is " + PlayerPrefs.GetInt("selectedRoute"));
+        Debug.Log("Rout is " + PlayerPrefs.GetInt("selectedRoute"));
         return PlayerPrefs.GetInt("selectedRoute");
     }
     
@@ -89,7 +89,7 @@ public class GameConstants : object
     /// </summary>
     public static AudioSource CreateAudioSource(AudioClip clip, GameObject gameObject)
     {
-        AudioSource audioSource = ((AudioSource) gameObject.AddComponent(typeof(AudioSource)));
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
         audioSource.clip = clip;
         audioSource.playOnAwake = false;
         audioSource.loop = false;

@@ -298,7 +298,6 @@ public class GamePlay : MonoBehaviour
 			right.SetActive(false);
 		}
 		busStopCamera.gameObject.SetActive(false);
-		peopleArr = null;
 		// There are five slots because MangePeople writes one slot per child of a stop's people
 		// object. A stop therefore needs at most five children.
 		peopleArr = new GameObject[5];
@@ -427,7 +426,7 @@ public class GamePlay : MonoBehaviour
 		{
 			if (peopleArr[i])
 			{
-				MoveToBus moveToBus = (MoveToBus)peopleArr[i].GetComponent(typeof(MoveToBus));
+				MoveToBus moveToBus = peopleArr[i].GetComponent<MoveToBus>();
 				moveToBus.isBusReachedAtPoint = true;
 			}
 		}
@@ -439,7 +438,7 @@ public class GamePlay : MonoBehaviour
 		{
 			if (peopleArr[i])
 			{
-				MoveToBus moveToBus = (MoveToBus)peopleArr[i].GetComponent(typeof(MoveToBus));
+				MoveToBus moveToBus = peopleArr[i].GetComponent<MoveToBus>();
 				moveToBus.isBusStopAtPoint = true;
 			}
 		}
@@ -453,11 +452,11 @@ public class GamePlay : MonoBehaviour
 	{
 		// This is the signed speed along the bus's facing. The bus counts as halted only when it
 		// lies between -0.1 and just under 0.1.
-		float num = Vector3.Dot(gameObject.rigidbody.velocity, gameObject.transform.forward);
-		if (!(num >= 0.1f) && !(num < -0.1f) && !isReachedAtStop)
+		float forwardSpeed = Vector3.Dot(gameObject.rigidbody.velocity, gameObject.transform.forward);
+		if (!(forwardSpeed >= 0.1f) && !(forwardSpeed < -0.1f) && !isReachedAtStop)
 		{
 			isReachedAtStop = true;
-			BusInfo busInfo = (BusInfo)other.gameObject.GetComponent(typeof(BusInfo));
+			BusInfo busInfo = other.gameObject.GetComponent<BusInfo>();
 			isPickBS = busInfo.isPick;
 			isDropBc = busInfo.isDrop;
 			// The stop's passengers are copied into peopleArr now, so BusReachedAtStation can move
@@ -600,7 +599,6 @@ public class GamePlay : MonoBehaviour
 		Debug.Log("BusStartAgain");
 		busStopCamera.gameObject.SetActive(false);
 		gameUI.SetActive(true);
-		peopleArr = null;
 		peopleArr = new GameObject[5];
 		isPickBS = false;
 		isDropBc = false;

@@ -50,6 +50,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
 		public Component AddComponent(Type type)
 		{
 			Component component = (Component)Activator.CreateInstance(type);
