@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 12: the level as the example builds and runs it.
+/// The level as the example builds and runs it.
 /// </summary>
 public class LevelTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 to 15: saved progress, and the ads and analytics starter.
+/// Saved progress, and the ads and analytics starter.
 /// </summary>
 public class ServicesTests
 {
